@@ -229,13 +229,13 @@ namespace EmpathSoap {
         /// Esegue l'operazione di aggiornamento di tutti i moduli nella cache statica.
         /// </summary>
         [System.ServiceModel.OperationContractAttribute(Action="urn:Elvovia/Empath/IEmpathSoap/GetStaticVmsModules", ReplyAction="urn:Elvovia/Empath/IEmpathSoap/GetStaticVmsModulesResponse")]
-        VmsModule[] GetStaticVmsModules();
+        Vms_Module[] GetStaticVmsModules();
         
         /// <summary>
         /// Esegue l'operazione di aggiornamento di tutti i moduli nella cache statica.
         /// </summary>
         [System.ServiceModel.OperationContractAttribute(Action="urn:Elvovia/Empath/IEmpathSoap/GetStaticVmsModules", ReplyAction="urn:Elvovia/Empath/IEmpathSoap/GetStaticVmsModulesResponse")]
-        System.Threading.Tasks.Task<VmsModule[]> GetStaticVmsModulesAsync();
+        System.Threading.Tasks.Task<Vms_Module[]> GetStaticVmsModulesAsync();
         
         /// <summary>
         /// restituisce il testo dell'immadine del messaggio direttamente

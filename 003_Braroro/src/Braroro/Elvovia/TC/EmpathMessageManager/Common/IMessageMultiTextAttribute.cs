@@ -1,6 +1,7 @@
 namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
 {
     using Braroro.Elvovia.TC.Libs.DataModels;
+    using System.Drawing;
 
     /// <summary>
     /// Values are explicit; renumbering changes the meaning of any stored integer.

@@ -1,5 +1,6 @@
 using Braroro.Elvovia.TC.Libs.DataModels;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Text;
 

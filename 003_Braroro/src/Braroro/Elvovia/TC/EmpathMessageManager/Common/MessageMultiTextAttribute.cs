@@ -1,6 +1,7 @@
 using Braroro.Elvovia.TC.EmpathMessageManager.Config;
 using Braroro.Elvovia.TC.Libs.DataModels;
 using System;
+using System.Drawing;
 using System.Linq;
 
 namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
