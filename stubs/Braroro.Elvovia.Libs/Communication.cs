@@ -58,8 +58,6 @@ namespace Braroro.Elvovia.TC.Libs.Abstractions.Rest
 
     public interface IRestRequest
     {
-        string Resource { get; }
-        RestMethod Method { get; }
         IRestRequest AddHeaderAccept(RestContentType contentType);
         IRestRequest AddParameter(string name, string value);
     }
@@ -84,7 +82,6 @@ namespace Braroro.Elvovia.TC.Libs.Abstractions.Rest
 
     public class RestResponse
     {
-        public int StatusCode { get; set; }
         public RestContent Content { get; set; }
     }
 
@@ -144,7 +141,7 @@ namespace Braroro.Elvovia.TC.Libs.Abstractions.Rest
                 using var reader = new StreamReader(response.Content.ReadAsStream());
                 var body = reader.ReadToEnd();
                 Logger.Debug($"REST {message.Method} {uri} -> {(int)response.StatusCode} {body}");
-                return new RestResponse { StatusCode = (int)response.StatusCode, Content = new RestContent(body) };
+                return new RestResponse { Content = new RestContent(body) };
             }
             catch (HttpRequestException ex)
             {

@@ -1,6 +1,5 @@
 // Stand-in for the maker's shared library: dependency injection, service host, hosted services
 // and controllers, on ASP.NET Core.
-using Braroro.Elvovia.TC.Libs.Abstractions.Config;
 using Braroro.Elvovia.TC.Libs.Abstractions.Util;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc;
