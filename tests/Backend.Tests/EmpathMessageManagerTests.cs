@@ -141,7 +141,7 @@ namespace Backend.Tests
         [Fact]
         public void ControlAndHighCharactersAreHexCodedThroughTheDecoder()
         {
-            Assert.Equal("A[hc7F][hc0A][hcE9]", MessageMultiManagement.GetNTCIPStringFromCharArray("A¹\né".ToCharArray(), Decoders));
+            Assert.Equal("A[hc7F][hc0A][hcE9][hcFF21]", MessageMultiManagement.GetNTCIPStringFromCharArray("A¹\néＡ".ToCharArray(), Decoders));
         }
 
         [Fact]
@@ -151,17 +151,21 @@ namespace Backend.Tests
             var tooLong = new Rozpaly().fcDoplnMezery(Enumerable.Repeat((int)'A', 200).Append(0).ToArray(), 0);
             Assert.Equal(1, tooLong.code);
             Assert.Equal(399, MessageMultiManagement.SetRozpalySpacing(new string('A', 200), Decoders).Replace("[hc7F]", "|").Length);
+            Assert.Equal(599, MessageMultiManagement.SetRozpalySpacing(new string('A', 300), Decoders).Replace("[hc7F]", "|").Length);
         }
 
         [Fact]
         public void PartsOfOneUnitAreJoinedInVirtualUnitOrder()
         {
-            VmsMessageDetail Part(int unit, int virtualUnit, string text) => new VmsMessageDetail { Id = 1, LayoutId = 1, LayoutFileXml = Layout, OrderNumber = 1, PageIndex = 1, LogicalUnitId = unit, VirtualUnitId = virtualUnit, Message = text, MessageMulti = "<" + text + ">" };
+            var validFrom = new DateTime(2026, 1, 1);
+            VmsMessageDetail Part(int unit, int virtualUnit, string text) => new VmsMessageDetail { Id = 1, LayoutId = 1, LayoutFileXml = Layout, OrderNumber = 1, PageIndex = 1, LogicalUnitId = unit, VirtualUnitId = virtualUnit, Message = text, MessageMulti = "<" + text + ">",
+                ValidFrom = validFrom, ValidTo = validFrom.AddHours(2), Priority = 7, UseLayoutAsStyle = true };
 
             var units = app.Services.GetRequiredService<IMessageCompute>().GetMessages(new[] { Part(1, 2, "B"), Part(2, 1, "ICON"), Part(1, 1, "A") }).ToArray();
 
             Assert.Equal(2, units.Length);
             Assert.Equal((1, "AB", "<A><B>"), (units[0].LogicalUnitId, units[0].Message, units[0].MessageMulti));
+            Assert.Equal((validFrom, validFrom.AddHours(2), 7, true), (units[0].ValidFrom, units[0].ValidTo, units[0].Priority, units[0].UseLayoutAsStyle));
             Assert.Equal(2, units[1].LogicalUnitId);
             Assert.StartsWith("P", units[1].Message);
         }

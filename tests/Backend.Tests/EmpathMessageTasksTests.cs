@@ -55,7 +55,8 @@ namespace Backend.Tests
 
         private static object DynamicContentTables(int valueAgeMinutes) => new Tables
         {
-            ["DNS/Exchange"] = new[] { new { Id = 5, ValidFrom = Now.AddHours(-1), ValidTo = Now.AddHours(1) } },
+            // Message 4 is already queued but has no prequeue details; the pass goes on past it.
+            ["DNS/Exchange"] = new[] { new { Id = 4, QueueIdSent = 9L, ValidFrom = Now.AddHours(-1), ValidTo = Now.AddHours(1) }, new { Id = 5, QueueIdSent = 0L, ValidFrom = Now.AddHours(-1), ValidTo = Now.AddHours(1) } },
             ["DNS/VmsVuQueueDetail"] = new[] { new { Id = 1, ModuleId = 1, VirtualUnitId = 1, OrderNumber = 1, PageIndex = 1, Message = "SPEED {{7-speed}} KM/H" } },
             ["DNS/VmsDynamicContent"] = new[] { new { Id = 7, Value = "80", LastUpdate = Now.AddMinutes(-valueAgeMinutes) } },
             ["DNS/VmsQueue"] = new[] { new { Id = 1 } }
@@ -133,15 +134,17 @@ namespace Backend.Tests
         }
 
         [Theory]
-        [InlineData(1, "A 80 km/h", true)]
-        [InlineData(30, "A ___ km/h", false)]
-        [InlineData(null, "A ___ km/h", false)]
-        public async Task PlaceholderIsFilledOnlyFromARecentValue(int? valueAgeMinutes, string expected, bool expectedOk)
+        [InlineData(1, "A {{12-speed}} km/h", "A 80 km/h", true)]
+        [InlineData(30, "A {{12-speed}} km/h", "A ___ km/h", false)]
+        [InlineData(null, "A {{12-speed}} km/h", "A ___ km/h", false)]
+        [InlineData(1, "A {{12-speed}} B {{13-dir}}", "A 80 B {{13-dir}}", true)]
+        [InlineData(1, "A {{12}} km/h", "A ___ km/h", false)]
+        public async Task PlaceholderIsFilledOnlyFromARecentValue(int? valueAgeMinutes, string template, string expected, bool expectedOk)
         {
             await using var app = Build(null, new Tables());
             var values = valueAgeMinutes == null ? Array.Empty<VmsMessage>() : new[] { new VmsMessage { Id = 12, Value = "80", LastUpdate = Now.AddMinutes(-valueAgeMinutes.Value) } };
 
-            var message = app.Services.GetRequiredService<IMessageCompute>().GetDynamicContentMessage("A {{12-speed}} km/h", values, out bool ok);
+            var message = app.Services.GetRequiredService<IMessageCompute>().GetDynamicContentMessage(template, values, out bool ok);
 
             Assert.Equal((expected, expectedOk), (message, ok));
         }

@@ -216,7 +216,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
         {
             bool changed = false;
             var preQueueMessageDetails = vmsMessageAgent.SelectDetail(VmsMessageType.DNS, VmsMessageSourceType.ExchangeDetail, new VmsMessageParameters { Id = preQueueId });
-            if (preQueueMessageDetails != null)
+            if (preQueueMessageDetails != null && preQueueMessageDetails.Any())
             {
                 // The queue Id is taken from the first prequeue detail, so all details are assumed
                 // to share one QueueIdSent.

@@ -134,8 +134,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
                         var periodList = vmsMessageAgent.Select(VmsMessageType.Scenario, VmsMessageSourceType.ScenarioValidityPeriods, new VmsMessageParameters { ScenarioId = scenario.Id });
 
                         // Every period must match both the weekday and the date range. When
-                        // several periods match, only the panel list from the last one is kept and
-                        // activated, but earlier ones have already inserted their messages.
+                        // several periods match, the panels queued by each of them are activated.
                         periodList.ToList().ForEach(period =>
                         {
                             if (
@@ -144,7 +143,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
                             {
                                 Logger.Debug($"Scenario processing: {scenario.Id}");
 
-                                panelList = ProcessScenarioPanels(scenario: scenario, period: period);
+                                panelList.AddRange(ProcessScenarioPanels(scenario: scenario, period: period));
                             }
                         });
                     }

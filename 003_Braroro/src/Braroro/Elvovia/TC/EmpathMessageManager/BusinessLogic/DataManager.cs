@@ -210,6 +210,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.BusinessLogic
                     System.ServiceModel.EndpointAddress newAddress = new System.ServiceModel.EndpointAddress(empathEndpointUrl.Key);
                     soapClient.Endpoint.Address = newAddress;
                     soapClient.UpdatePanelList(panelId);
+                    soapClient.Close();
                 }
                 catch (Exception)
                 {
@@ -404,6 +405,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.BusinessLogic
                 System.ServiceModel.EndpointAddress newAddress = new System.ServiceModel.EndpointAddress(empathEndpointUrl);
                 soapClient.Endpoint.Address = newAddress;
                 soapClient.UpdatePanelList(panelList);
+                soapClient.Close();
             }
             catch (Exception)
             {

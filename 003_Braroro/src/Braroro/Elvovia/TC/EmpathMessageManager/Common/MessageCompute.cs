@@ -202,6 +202,10 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                     PageNumber = layout.PageNumber,
                     TimeInterval = layout.TimeInterval,
                     LayoutId = layout.LayoutId,
+                    UseLayoutAsStyle = layout.UseLayoutAsStyle,
+                    ValidFrom = layout.ValidFrom,
+                    ValidTo = layout.ValidTo,
+                    Priority = layout.Priority,
                     Brightness = layout.Brightness,
                     MessageMulti = layout.MessageMulti,
                     activationTypeId = layout.activationTypeId

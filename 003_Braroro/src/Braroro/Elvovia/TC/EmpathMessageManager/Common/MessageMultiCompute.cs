@@ -84,21 +84,26 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                         // times go in, for example 5 and 3 give [flt5o3].
                         var strT = dto.TimeOnMessage1 == 0 && dto.TimeOnMessage2 == 0 ? "[fl]" : $"[flt{dto.TimeOnMessage1}o{dto.TimeOnMessage2}]";
                         // Blinking only sets output when one row contains the other. For rows "AB"
-                        // and "ABCD", the result is "AB[flt..]CD[/fl]", so only the extra tail
-                        // blinks. Rows of equal length, or rows where neither contains the other,
-                        // leave an empty message apart from the window tag.
+                        // and "ABCD", the result is "AB[flt..]CD[/fl]", and for "CD" and "ABCD",
+                        // "[flt..]AB[/fl]CD", so only the extra text blinks. Rows of equal length,
+                        // or rows where neither contains the other, leave an empty message apart
+                        // from the window tag.
                         if (row_1.Length > row_2.Length)
                         { //comparo row1 con row2 (row2 sarà quasi sempre minore o uguale)
                             if (row_1.Contains(row_2))
                             {//lampeggia solo il 2°
-                                futuritMessage = row_1.Substring(0, row_2.Length) + strT + row_1.Substring(row_2.Length, row_1.Length - row_2.Length) + "[/fl]";
+                                var at = row_1.IndexOf(row_2);
+                                var tail = row_1.Substring(at + row_2.Length);
+                                futuritMessage = (at > 0 ? strT + row_1.Substring(0, at) + "[/fl]" : "") + row_2 + (tail != "" ? strT + tail + "[/fl]" : "");
                             }
                         }
                         else if (row_1.Length < row_2.Length)
                         {//compare row2 con row1 (caso infrequente)
                             if (row_2.Contains(row_1))
                             {//lampeggia solo il 1°
-                                futuritMessage = row_2.Substring(0, row_1.Length) + strT + row_2.Substring(row_1.Length, row_2.Length - row_1.Length) + "[/fl]";
+                                var at = row_2.IndexOf(row_1);
+                                var tail = row_2.Substring(at + row_1.Length);
+                                futuritMessage = (at > 0 ? strT + row_2.Substring(0, at) + "[/fl]" : "") + row_1 + (tail != "" ? strT + tail + "[/fl]" : "");
                             }
                         }
                         break;
@@ -187,7 +192,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
         /// <summary>
         /// If any Arabic character is present, every character, tags included, becomes a 4-digit
         /// [hcXXXX] tag. Otherwise only control characters and characters from 128 up are escaped,
-        /// with 2 digits.
+        /// with at least 2 digits.
         /// </summary>
         private string ConvertSpecialCharsToHexTag(string futuritMessage)
         {
@@ -206,12 +211,11 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                 foreach (char c in futuritMessage)
                 {
 
-                    // Convert.ToByte throws for a char above 255. The caller's catch then makes
-                    // the whole message null.
-                    var BA = Convert.ToByte(c);
+                    // A char above 255 gets more than two hex digits.
+                    var BA = (int)c;
                     if (c <= 31 || c >= 128)
                     {
-                        hexResult += "[hc" + Convert.ToByte(c).ToString("X2") + "]";
+                        hexResult += "[hc" + BA.ToString("X2") + "]";
                     }
                     else
                     {
@@ -259,11 +263,12 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                     while (fntComp.FontName != "" && fntComp.FontName != null)
                     {
                         //prepara la sintassi futurit..
-                        if (fntComp.nIndexStart - sstart - 1 > 0)
+                        // The sstart+1 skips the '}' of the previous block. On the first block,
+                        // sstart is 0 and the text is taken from 0.
+                        var textStart = sstart == 0 ? 0 : sstart + 1;
+                        if (fntComp.nIndexStart - textStart > 0)
                         {
-                            // The sstart+1 skips the '}' of the previous block. On the first
-                            // block, sstart is 0, so the first character before '{' is skipped.
-                            retval += slitresult.Substring(sstart + 1, fntComp.nIndexStart - sstart - 1);//prendi tutto da 0 fino a { escluso..poi passa a indice finale
+                            retval += slitresult.Substring(textStart, fntComp.nIndexStart - textStart);//prendi tutto da 0 fino a { escluso..poi passa a indice finale
                         }
                         retval += $"[fo#{fntComp.FontName}#][jl{fntComp.Align + 2}]";
                         sstart = fntComp.nIndexEnd;

@@ -172,10 +172,10 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
 
         public static string SetRozpalySpacing(string message, List<VmsMessageFontCharDecoder> fontsCharDecoder)
         {
-            // Non-ASCII characters become '?' here before spacing is added. A message longer than
-            // 256 bytes overflows the mess buffer and throws.
+            // Non-ASCII characters become '?' here before spacing is added. The mess buffer holds
+            // at least 256 codes, and a longer message as a whole.
             var chars = System.Text.Encoding.ASCII.GetBytes(message);
-            int[] mess = new int[256];
+            int[] mess = new int[System.Math.Max(256, chars.Length)];
             var i = 0;
             foreach (byte b in chars)
             {
@@ -230,9 +230,8 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
             string strMessage = "";
             foreach (var c in messageArr)
             {
-                // ToInt16 overflows for characters above 32767, and that exception is not caught
-                // here.
-                int charCode = System.Convert.ToInt16(c);
+                // Every UTF-16 code unit, up to 65535, fits the int.
+                int charCode = System.Convert.ToInt32(c);
                 if ((c >= '\0' && c <= 31) || (c >= 128 && c <= 65535))
                 {
                     var msgFontCharDecoder = fontsCharDecoder.Where(f => f.charCode == charCode).FirstOrDefault();
