@@ -175,8 +175,8 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
             {
                 if (check.HasDynamicContent(detail.Message))
                 {
-                    bool dynamicISComplete = true;
-                    string message = messageCompute.GetDynamicContentMessage(detail.Message, dynamicContents, out dynamicISComplete);
+                    bool dynamicIsComplete = true;
+                    string message = messageCompute.GetDynamicContentMessage(detail.Message, dynamicContents, out dynamicIsComplete);
                     var msg = new VmsMessage
                     {
                         Id = vuQueueId,
@@ -192,7 +192,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
                     vmsMessageAgent.Update(VmsMessageType.DNS, VmsMessageSourceType.VmsVuQueueDetail, msg);
 
                     //Authorize message if all field is not complited underlined charatcter if options is on
-                    if (config.AuthOnlyIfHasAllMeasures && !dynamicISComplete)
+                    if (config.AuthOnlyIfHasAllMeasures && !dynamicIsComplete)
                     {
                         messageOk = false;
                     }
@@ -232,10 +232,10 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.BusinessLogic
                             var detailVuQueue = vuQueueMessageDetails.Where(d => d.ModuleId == detailPreQueue.ModuleId).Where(d => d.VirtualUnitId == detailPreQueue.VirtualUnitId).Where(d => d.OrderNumber == detailPreQueue.OrderNumber).Where(d => d.PageIndex == detailPreQueue.PageIndex).FirstOrDefault();
                             if (detailVuQueue != null)
                             {
-                                bool dynamicISComplete = true;
+                                bool dynamicIsComplete = true;
                                 // Completeness is ignored here; only a difference in the computed
                                 // text triggers a resend.
-                                if (messageCompute.GetDynamicContentMessage(detailPreQueue.Message, dynamicContents, out dynamicISComplete) != detailVuQueue.Message)
+                                if (messageCompute.GetDynamicContentMessage(detailPreQueue.Message, dynamicContents, out dynamicIsComplete) != detailVuQueue.Message)
                                 {
                                     changed = true;
                                     break;

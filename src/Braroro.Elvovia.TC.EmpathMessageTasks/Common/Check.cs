@@ -27,7 +27,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.Common
         {
             // Only the opening marker is checked; a message without a closing "}}" still counts as
             // dynamic.
-            return message.Contains("{{");
+            return message.Contains(Constants.StartDynamicContent);
         }
 
         private Dictionary<DayOfWeek, bool> ParseWeekDay(string weekday)

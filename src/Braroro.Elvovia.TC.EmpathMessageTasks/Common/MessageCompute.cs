@@ -53,11 +53,11 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.Common
 
             // Everything before the first "{{" is dropped, and the rest is cut after the first
             // "}}".
-            string dynamicContent = message.Remove(0, message.IndexOf("{{"));
-            if (dynamicContent.IndexOf("}}") + 2 < dynamicContent.Length)
+            string dynamicContent = message.Remove(0, message.IndexOf(Constants.StartDynamicContent));
+            if (dynamicContent.IndexOf(Constants.EndDynamicContent) + 2 < dynamicContent.Length)
             {
                 // For "A {{12-speed}} km", this gives "{{12-speed}}"; for "{{1-a}} {{2-b}}", "{{1-a}}".
-                dynamicContent = dynamicContent.Remove(dynamicContent.IndexOf("}}") + 2);
+                dynamicContent = dynamicContent.Remove(dynamicContent.IndexOf(Constants.EndDynamicContent) + 2);
             }
 
             return dynamicContent;
@@ -78,8 +78,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageTasks.Common
             int dynamicContentId = -1;
             // The id is the number before the first "-"; "{{12-speed}}" gives 12. Without a "-",
             // no id is read and the missing measure placeholder is used.
-            string temp = message.Replace("{{", "");
-            if (int.TryParse(temp.Split('-')[0], out dynamicContentId))
+            if (int.TryParse(message.Replace(Constants.StartDynamicContent, "").Split('-')[0], out dynamicContentId))
             {
                 // If several rows share an id, the most recent one inside the time window wins.
                 VmsMessage dynamicContent = dynamicContents.Where(
