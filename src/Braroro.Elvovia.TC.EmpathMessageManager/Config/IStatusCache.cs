@@ -15,9 +15,9 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Config
         void AddOrUpdateFontCharDecoder(string fontName, int charCode, VmsMessageFontCharDecoder fontCharDecoder);
 
         /// <summary>
-        /// Overload keyed by font name and char code; returns a char decoder, not a font.
+        /// Keyed by font name and char code.
         /// </summary>
-        VmsMessageFontCharDecoder GetFont(string fontName, int charCode);
+        VmsMessageFontCharDecoder GetFontCharDecoder(string fontName, int charCode);
 
         ICollection<VmsMessageFontCharDecoder> GetAllFontCharDecoder();
 

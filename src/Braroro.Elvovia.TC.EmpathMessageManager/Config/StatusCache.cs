@@ -51,7 +51,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Config
         public void AddOrUpdateFontCharDecoder(string fontName, int charCode, VmsMessageFontCharDecoder fontCharDecoder)
         {
             // Joins font name and code with a hyphen, e.g. font "F" and code 65 give "F-65".
-            // GetFont(string, int) must build the key the same way.
+            // GetFontCharDecoder must build the key the same way.
             string key = fontName + "-" + charCode.ToString().Trim();
             if (dictFontCharDecoder.ContainsKey(key))
             {
@@ -64,7 +64,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Config
             lastUpdate = DateTime.Now;
         }
 
-        public VmsMessageFontCharDecoder GetFont(string fontName, int charCode)
+        public VmsMessageFontCharDecoder GetFontCharDecoder(string fontName, int charCode)
         {
             string key = fontName + "-" + charCode.ToString().Trim();
             // Throws KeyNotFoundException when no decoder has this key.
