@@ -203,13 +203,12 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.BusinessLogic
                 {
                     // This collects every panel in panelList that shares this endpoint; duplicate
                     // panel ids are passed on unchanged.
-                    int[] panelId = panelList.Where(f => f.EmpathEndpoint == empathEndpointUrl.Key).Select(f => f.PanelId).ToArray();
+                    int[] panelIds = panelList.Where(f => f.EmpathEndpoint == empathEndpointUrl.Key).Select(f => f.PanelId).ToArray();
                     // A new client is created for each endpoint and pointed at the grouped URL,
                     // replacing the configured address.
                     EmpathSoap.EmpathSoapClient soapClient = new EmpathSoap.EmpathSoapClient();
-                    System.ServiceModel.EndpointAddress newAddress = new System.ServiceModel.EndpointAddress(empathEndpointUrl.Key);
-                    soapClient.Endpoint.Address = newAddress;
-                    soapClient.UpdatePanelList(panelId);
+                    soapClient.Endpoint.Address = new System.ServiceModel.EndpointAddress(empathEndpointUrl.Key);
+                    soapClient.UpdatePanelList(panelIds);
                     soapClient.Close();
                 }
                 catch (Exception)
@@ -317,12 +316,9 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.BusinessLogic
                     if (isMessageUpdated && vmsMessageType == VmsMessageType.Manual)
                     {
                         // Call EMPATH web service
-                        VmsMessage vmsMessage = new VmsMessage { PanelId = panelId, EmpathEndpoint = empathEndpoint };
-                        List<VmsMessage> vmsMessageList = new List<VmsMessage>();
-                        vmsMessageList.Add(vmsMessage);
                         // The panel is refreshed only after a successful Manual update. The call
                         // uses the endpoint taken from the message header.
-                        ActivateEmpath(vmsMessageList.ToArray());
+                        ActivateEmpath(new[] { new VmsMessage { PanelId = panelId, EmpathEndpoint = empathEndpoint } });
 
                         // Read S_Status_Recovery_Message to update time fields 
                         foreach (VmsMessage m in GetRecoveryMessages(VmsMessageType.Manual))
@@ -402,8 +398,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.BusinessLogic
             try
             {
                 EmpathSoap.EmpathSoapClient soapClient = new EmpathSoap.EmpathSoapClient();
-                System.ServiceModel.EndpointAddress newAddress = new System.ServiceModel.EndpointAddress(empathEndpointUrl);
-                soapClient.Endpoint.Address = newAddress;
+                soapClient.Endpoint.Address = new System.ServiceModel.EndpointAddress(empathEndpointUrl);
                 soapClient.UpdatePanelList(panelList);
                 soapClient.Close();
             }
