@@ -175,19 +175,17 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
             // Non-ASCII characters become '?' here before spacing is added. The mess buffer holds
             // at least 256 codes, and a longer message as a whole.
             var chars = System.Text.Encoding.ASCII.GetBytes(message);
-            int[] mess = new int[System.Math.Max(256, chars.Length)];
+            int[] mess = new int[System.Math.Max(Rozpaly.BufferSize, chars.Length)];
             var i = 0;
             foreach (byte b in chars)
             {
-                mess[i] = System.Convert.ToInt32(b);
+                mess[i] = b;
                 i++;
             }
 
-            RozpalyMess rozpalyMess;
-            Rozpaly rozpaly = new Rozpaly();
             // A result code of 0 means spacing succeeded and the first "lenght" entries hold the
             // new character codes.
-            rozpalyMess = rozpaly.fcDoplnMezery(mess, 0);
+            RozpalyMess rozpalyMess = new Rozpaly().fcDoplnMezery(mess, 0);
 
             if (rozpalyMess.code == 0)
             {
@@ -211,7 +209,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                         messNew.Add(spaceChar);
                     }
 
-                    messNew.Add(System.Convert.ToChar(message[i]));
+                    messNew.Add(message[i]);
                 }
 
                 message = GetNTCIPStringFromCharArray(messNew.ToArray(), fontsCharDecoder);
@@ -231,7 +229,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
             foreach (var c in messageArr)
             {
                 // Every UTF-16 code unit, up to 65535, fits the int.
-                int charCode = System.Convert.ToInt32(c);
+                int charCode = c;
                 if ((c >= '\0' && c <= 31) || (c >= 128 && c <= 65535))
                 {
                     var msgFontCharDecoder = fontsCharDecoder.Where(f => f.charCode == charCode).FirstOrDefault();
