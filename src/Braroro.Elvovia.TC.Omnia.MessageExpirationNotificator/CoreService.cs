@@ -128,7 +128,7 @@ namespace Braroro.Elvovia.TC.Omnia.MessageExpirationNotificator
         private SituationMessage BuildSituation(string msgDescription, string sender, Asset panel, DateTime startTime, DateTime endTime, int xMinutes)
         {
             // Only reached after the check in OnTimerElapsed, so a matching config exists here.
-            var config = this.config.NotificationConfigs.First(c => c.UseCase == NotificationUseCase.MessageExpiring);
+            var notificationConfig = this.config.NotificationConfigs.First(c => c.UseCase == NotificationUseCase.MessageExpiring);
             return new SituationMessage
             {
                 Sender = new Sender
@@ -142,8 +142,8 @@ namespace Braroro.Elvovia.TC.Omnia.MessageExpirationNotificator
                     },
                 },
                 SituationTime = Clock.Now,
-                TypeCode = config.SituationMessageType,
-                SubTypeCode = config.SituationMessageSubType,
+                TypeCode = notificationConfig.SituationMessageType,
+                SubTypeCode = notificationConfig.SituationMessageSubType,
                 DeduplicationKey = $"{panel.Uid}_{msgDescription}_{startTime:O}_{endTime:O}_{xMinutes}",
                 Parameters = new List<Parameter>
                 {
