@@ -160,21 +160,21 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                     }
                 }
 
-                var nn = futuritMessage.IndexOf("%DATE", 0);
-                while (nn >= 0)
+                var tokenIndex = futuritMessage.IndexOf("%DATE", 0);
+                while (tokenIndex >= 0)
                 {
                     // Each %DATE, which is 5 characters, becomes three field tags. The search
                     // restarts from 0, which is fine because the replacement never contains %DATE.
-                    futuritMessage = futuritMessage.Remove(nn) + "[f8]-[f9]-[f11]" + futuritMessage.Substring(nn + 5);
-                    nn = futuritMessage.IndexOf("%DATE", 0);
+                    futuritMessage = futuritMessage.Remove(tokenIndex) + "[f8]-[f9]-[f11]" + futuritMessage.Substring(tokenIndex + 5);
+                    tokenIndex = futuritMessage.IndexOf("%DATE", 0);
                 }
 
-                nn = futuritMessage.IndexOf("%TIME", 0);
-                while (nn >= 0)
+                tokenIndex = futuritMessage.IndexOf("%TIME", 0);
+                while (tokenIndex >= 0)
                 {
                     // Each %TIME token becomes the [f2] field tag.
-                    futuritMessage = futuritMessage.Remove(nn) + "[f2]" + futuritMessage.Substring(nn + 5);
-                    nn = futuritMessage.IndexOf("%TIME", 0);
+                    futuritMessage = futuritMessage.Remove(tokenIndex) + "[f2]" + futuritMessage.Substring(tokenIndex + 5);
+                    tokenIndex = futuritMessage.IndexOf("%TIME", 0);
                 }
 
                 //CONVERTO CARATTERI SPECIALI FUTURIT
@@ -212,10 +212,10 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                 {
 
                     // A char above 255 gets more than two hex digits.
-                    var BA = (int)c;
+                    int charCode = c;
                     if (c <= 31 || c >= 128)
                     {
-                        hexResult += "[hc" + BA.ToString("X2") + "]";
+                        hexResult += "[hc" + charCode.ToString("X2") + "]";
                     }
                     else
                     {
@@ -243,13 +243,13 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                 // checks only catch exceptions.
                 if (strMisticRow == null || strMisticRow == "")
                     return "";
-                var slitresult = "";
+                var splitResult = "";
                 var sstart = 0;
-                var find = strMisticRow.Split('#');
+                var rows = strMisticRow.Split('#');
                 string strTemp;
-                for (var ii = 0; ii < find.Length - 1; ii++)
+                for (var ii = 0; ii < rows.Length - 1; ii++)
                 {
-                    strTemp = find[ii];
+                    strTemp = rows[ii];
                     sstart = 0;
                     //trova il predecessore font nel caso piu semplice: sulla rigo intero
                     var fntComp = new sMisticFontDTO();
@@ -257,7 +257,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                     // Each {TA:...} block is replaced by a font tag plus a justify tag. Align is
                     // shifted by 2, so align 0 becomes [jl2].
                     fntComp = FindFont(strTemp, 0);
-                    slitresult = strTemp;
+                    splitResult = strTemp;
 
                     //found some --->{TA:Sintesi14_1;2;16777215} restituisce la prima ricorrenza{TA:9;2;16777215} di { e la } successiva
                     while (fntComp.FontName != "" && fntComp.FontName != null)
@@ -268,12 +268,12 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                         var textStart = sstart == 0 ? 0 : sstart + 1;
                         if (fntComp.nIndexStart - textStart > 0)
                         {
-                            retval += slitresult.Substring(textStart, fntComp.nIndexStart - textStart);//prendi tutto da 0 fino a { escluso..poi passa a indice finale
+                            retval += splitResult.Substring(textStart, fntComp.nIndexStart - textStart);//prendi tutto da 0 fino a { escluso..poi passa a indice finale
                         }
                         retval += $"[fo#{fntComp.FontName}#][jl{fntComp.Align + 2}]";
                         sstart = fntComp.nIndexEnd;
 
-                        fntComp = FindFont(slitresult, fntComp.nIndexEnd);
+                        fntComp = FindFont(splitResult, fntComp.nIndexEnd);
                     }
 
 
@@ -295,7 +295,7 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                     }
 
                     // No [nl] follows the last kept row.
-                    if (ii < find.Length - 2)
+                    if (ii < rows.Length - 2)
                     {
                         retval += "[nl]";
                     }
@@ -370,19 +370,19 @@ namespace Braroro.Elvovia.TC.EmpathMessageManager.Common
                         retVal.nIndexEnd = nStop;
                         retVal.nIndexStart = nStart;
 
-                        string[] sname = value.Substring(nStart, nStop - nStart + 1).Split(',');
-                        if (sname.Length == 6)
+                        string[] fields = value.Substring(nStart, nStop - nStart + 1).Split(',');
+                        if (fields.Length == 6)
                         {
                             // The first four characters, "{TA:", are stripped from the first
                             // field, so "{TA:Sintesi14" gives "Sintesi14".
-                            retVal.FontName = sname[0] != null && sname.Length > 4 ? sname[0].Substring(4, sname[0].Length - 4) : null;
-                            retVal.FontStyle = Int32.TryParse(sname[1], out int aa) ? aa : 0;
-                            retVal.FontSize = Int32.TryParse(sname[2], out int bb) ? bb : 0;
-                            retVal.Align = Int32.TryParse(sname[3], out int cc) ? cc : 0;
-                            retVal.Kerning = Int32.TryParse(sname[4], out int dd) ? dd : 0;
+                            retVal.FontName = fields[0] != null && fields.Length > 4 ? fields[0].Substring(4, fields[0].Length - 4) : null;
+                            retVal.FontStyle = Int32.TryParse(fields[1], out int fontStyle) ? fontStyle : 0;
+                            retVal.FontSize = Int32.TryParse(fields[2], out int fontSize) ? fontSize : 0;
+                            retVal.Align = Int32.TryParse(fields[3], out int align) ? align : 0;
+                            retVal.Kerning = Int32.TryParse(fields[4], out int kerning) ? kerning : 0;
                             // The last field still holds the closing '}'. It is removed before
                             // parsing, and any field that fails to parse becomes 0.
-                            retVal.ColorAsInt = Int32.TryParse(sname[5]?.Replace("}", ""), out int ee) ? ee : 0;
+                            retVal.ColorAsInt = Int32.TryParse(fields[5]?.Replace("}", ""), out int colorAsInt) ? colorAsInt : 0;
                         }
                     }
                 }
